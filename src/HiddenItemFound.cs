@@ -25,8 +25,14 @@ public class HiddenItemFound : MonoBehaviour
             darkScreen.SetActive(true);
             Invoke("UndoBlack", 0.85f);
             ObtainNewPower();
-            Destroy(this.gameObject);
         }
+    }
+
+    // The pickup lives until the dark screen lifts, so that this invoke still runs.
+    void UndoBlack()
+    {
+        darkScreen.SetActive(false);
+        Destroy(this.gameObject);
     }
 
     /// <summary>

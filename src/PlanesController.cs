@@ -16,7 +16,7 @@ public class PlanesController : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D collision)
     {
-        if (collision.gameObject.tag != "RoachEnemy" || collision.gameObject.tag != "Energy")
+        if (collision.gameObject.tag != "RoachEnemy" && collision.gameObject.tag != "Energy")
         {
             Destroy(gameObject);
         }

@@ -91,5 +91,8 @@ public class SoundController : MonoBehaviour
                 leftArrow.transform.localScale = leftArrow.transform.localScale + new Vector3(0.1f, 0.1f, 0.1f);
             }
         }
+
+        sfxBar.value = currentSfxVolume / maxVolume;
+        musicBar.value = currentMusicVolume / maxVolume;
     }
 }

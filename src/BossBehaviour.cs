@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BossBehaviour : MonoBehaviour
+{
+    public float bossHP = 100f;
+}
