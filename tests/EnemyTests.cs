@@ -52,6 +52,15 @@ public class EnemyTests : EngineTest
     }
 
     [Fact]
+    public void RatPastItsLimitTurnsOnlyOnce()
+    {
+        stage.rat.transform.position = new Vector3(8, 0, 0);
+        stage.rat.gameObject.SendMessage("OnBecameVisible");
+        Seconds(1f);
+        Assert.Equal(7f, stage.rat.transform.position.x, 1);
+    }
+
+    [Fact]
     public void RatFlinchesBlinksAndDiesOnTheThirdBullet()
     {
         var rat = stage.rat;

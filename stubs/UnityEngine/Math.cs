@@ -61,11 +61,11 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// Nothing here rotates: a rotation is only carried from one object to another.
+    /// </summary>
     public struct Quaternion
     {
-        public float x;
-        public float y;
-        public float z;
         public float w;
 
         public static Quaternion identity { get { return new Quaternion { w = 1 }; } }
