@@ -80,13 +80,7 @@ namespace UnityEngine
             }
 
             var running = behaviours.Where(b => b.started && b.isActiveAndEnabled).ToArray();
-            foreach (var behaviour in running)
-            {
-                if (behaviour.isActiveAndEnabled)
-                {
-                    behaviour.Call("Update");
-                }
-            }
+            Send(running, "Update");
 
             foreach (var invoke in invokes.ToArray())
             {
@@ -108,13 +102,7 @@ namespace UnityEngine
                 }
             }
 
-            foreach (var behaviour in running)
-            {
-                if (behaviour.isActiveAndEnabled)
-                {
-                    behaviour.Call("LateUpdate");
-                }
-            }
+            Send(running, "LateUpdate");
 
             foreach (var destroy in destroys.ToArray())
             {
@@ -127,6 +115,20 @@ namespace UnityEngine
 
             Input.down.Clear();
             Input.up.Clear();
+        }
+
+        /// <summary>
+        /// Only the scripts that were running when the frame began, and still are.
+        /// </summary>
+        static void Send(MonoBehaviour[] running, string message)
+        {
+            foreach (var behaviour in running)
+            {
+                if (behaviour.isActiveAndEnabled)
+                {
+                    behaviour.Call(message);
+                }
+            }
         }
     }
 }
