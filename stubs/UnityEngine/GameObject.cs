@@ -146,7 +146,7 @@ namespace UnityEngine
             }
             foreach (var child in transform.children)
             {
-                child.gameObject.Copy(copy.transform).active = child.gameObject.active;
+                child.gameObject.Copy(copy.transform);
             }
             copy.active = active;
             return copy;

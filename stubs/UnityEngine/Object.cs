@@ -47,7 +47,7 @@ namespace UnityEngine
             var copy = original.Copy(null);
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            copy.SetActive(copy.activeSelf);
+            copy.SetActive(original.activeSelf);
             return copy;
         }
 
