@@ -119,14 +119,18 @@ public class GameplayUI : MonoBehaviour
     }
 
     /// <summary>
-    /// timePassed is shared by both screens and is never reset in this class. The lerp factor is
-    /// clamped between 0 and fadeLength.
+    /// Fades the screen in over fadeLength seconds. timePassed is shared by both screens and
+    /// restarts with each fade.
     /// </summary>
     IEnumerator FadeTo(Image _colorOfScreen)
     {
-        timePassed += Time.deltaTime;
-        _colorOfScreen.color = Color.Lerp(transparent, opaque, Mathf.Clamp(timePassed, 0, fadeLength));
-        yield return null;
+        timePassed = 0;
+        while (timePassed < fadeLength)
+        {
+            timePassed += Time.deltaTime;
+            _colorOfScreen.color = Color.Lerp(transparent, opaque, Mathf.Clamp(timePassed / fadeLength, 0, 1));
+            yield return null;
+        }
     }
 
     public void TruckReady()

@@ -9,7 +9,6 @@ public class MegaBinController : MonoBehaviour
     public bool godMode;
     public bool isTransformed;
 
-    private bool isDead;
     private GameplayUI gameplayUi;
 
     void Awake()
@@ -27,13 +26,8 @@ public class MegaBinController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Pause and the death fade both move one step a call, so they run every frame.
+        // Pause reacts only on the frame its key is released, so it runs every frame.
         gameplayUi.Pause();
-
-        if (isDead)
-        {
-            gameplayUi.DeathUI();
-        }
     }
 
     public void ReturnToNormal()
@@ -45,6 +39,6 @@ public class MegaBinController : MonoBehaviour
     {
         MegaBinHealthManager.instance.currentHP = 0;
         anim.SetTrigger("Dead");
-        isDead = true;
+        gameplayUi.DeathUI();
     }
 }

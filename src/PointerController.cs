@@ -63,7 +63,7 @@ public class PointerController : MonoBehaviour
         }
         
         //instructs game based on what key is pressed
-        else if (Input.GetKeyUp(KeyCode.Space) || Input.GetKey(KeyCode.Return) || Input.GetKey(KeyCode.KeypadEnter))
+        else if (Input.GetKeyUp(KeyCode.Space) || Input.GetKeyUp(KeyCode.Return) || Input.GetKeyUp(KeyCode.KeypadEnter))
         {
             // Slots map to scenes 1, 3, 2: the second slot loads sceneName3 and the third loads
             // sceneName2.

@@ -115,8 +115,11 @@ public class SlimeController : MonoBehaviour
             }
         }
         
-        // This runs for every trigger entry, whatever the tag.
-        Destroy(collision.gameObject);
+        // Only a bullet is used up by the hit.
+        if (collision.gameObject.tag.Equals("Bullet"))
+        {
+            Destroy(collision.gameObject);
+        }
 
     }
     

@@ -102,6 +102,9 @@ public class EnemyTests : EngineTest
         stage.player.transform.position = new Vector3(5, 0, 0);
         Host.Run(1);
         Assert.True(slime.GetComponent<SpriteRenderer>().flipX);
+        Trigger(slime.gameObject, "OnTriggerEnter2D", stage.player);
+        Host.Run(1);
+        Assert.False(stage.player == null);
 
         var bullet = Shoot(slime.gameObject, "Bullet");
         Assert.False(slime.isAlive);

@@ -111,11 +111,10 @@ public class PlayerTests : EngineTest
         ui.TruckUnavailable();
         Assert.False(ui.transformReady.activeSelf);
 
-        for (int i = 0; i < 70; i++)
-        {
-            ui.ScreenDarkens();
-            Host.Run(1);
-        }
+        ui.ScreenDarkens();
+        Seconds(0.5f);
+        Assert.Equal(0.5f, Screen(ui.blackScreen).color.a, 1);
+        Seconds(0.6f);
         Assert.Equal(1f, Screen(ui.blackScreen).color.a);
     }
 
