@@ -13,7 +13,7 @@ public class ExitGameState : MonoBehaviour
     {
         // A new invoke is queued every frame, so key checks start after one second and then run
         // every frame.
-        Invoke(nameof(SceneIsLoadable), 1f);
+        Invoke(nameof(SceneIsLoadable), timeBuffer);
     }
     
     void SceneIsLoadable()
