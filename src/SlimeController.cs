@@ -42,8 +42,7 @@ public class SlimeController : MonoBehaviour
     {
         // This runs every frame so the alpha written by FadeTo reaches the sprite. FadeTo only
         // updates the stored color.
-        gameObject.gameObject
-            .GetComponent<SpriteRenderer>().color = slimeAlpha; //this changes the sprites Alpha, thus fading the roach out of view
+        gameObject.GetComponent<SpriteRenderer>().color = slimeAlpha; //this changes the sprites Alpha, thus fading the roach out of view
         
         // Falling below y -7 counts as a defeat and removes the slime without the death animation
         // or fade.
